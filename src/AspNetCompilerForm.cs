@@ -1013,7 +1013,7 @@ namespace AspNetCompilation
             else if (sender == this.tbConfigure)
             {
                 ConfigurationForm Form = new ConfigurationForm(Configurations);
-                Form.Show(this);
+                Form.ShowDialog(this);
 
                 if (Configurations.FtpClientShell != "")
                     tbFtpClient.Enabled = true;
@@ -1174,11 +1174,9 @@ namespace AspNetCompilation
                 SelectedConfiguration = tbConfiguration.Text;
 
             Compiler.Name = SelectedConfiguration;
+            Configurations.LastConfiguration = SelectedConfiguration;
             Configurations.Save();
 
-            // Set after saving, so the stored last-selection value is not updated by this save. It
-            // changes only in memory until the next save.
-            Configurations.LastConfiguration = SelectedConfiguration;
             this.LoadConfiguration(SelectedConfiguration);
 
             StatusMessage("Compiler Settings saved...",5);
