@@ -58,7 +58,7 @@ namespace AspNetCompilation
 		{
 			List<string> Versions = new List<string>();
 
-			string FrameworkPath = Path.Combine(Environment.GetEnvironmentVariable("WINDIR") ?? "", "Microsoft.NET", "Framework");
+			string FrameworkPath = GetFrameworkPath();
 			if (Directory.Exists(FrameworkPath))
 			{
 				foreach (string Folder in Directory.GetDirectories(FrameworkPath))
@@ -136,10 +136,14 @@ namespace AspNetCompilation
 			return Html.ToString();
 		}
 
+		private static string GetFrameworkPath()
+		{
+			return Path.Combine(Environment.GetEnvironmentVariable("WINDIR") ?? "", "Microsoft.NET", "Framework");
+		}
+
 		private string GetToolPath(string FileName)
 		{
-			return Path.Combine(Environment.GetEnvironmentVariable("WINDIR") ?? "", "Microsoft.NET", "Framework",
-								this.AspNetVersion ?? "", FileName);
+			return Path.Combine(GetFrameworkPath(), this.AspNetVersion ?? "", FileName);
 		}
 
 		private string GetCompilerLine()

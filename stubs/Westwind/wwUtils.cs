@@ -1,5 +1,6 @@
 // Stand-in for the Westwind.Tools utility class, which can't be had here: the shell call and the
 // string helper this program uses.
+using System;
 using System.Diagnostics;
 
 namespace Westwind.Tools
@@ -7,7 +8,7 @@ namespace Westwind.Tools
 	public class wwUtils
 	{
 		/// <summary>
-		/// Opens a URL, folder or file with the shell (xdg-open under Mono on Linux).
+		/// Opens a URL, folder or file with the shell (xdg-open on Linux).
 		/// </summary>
 		public static void GoUrl(string Url)
 		{
@@ -16,11 +17,19 @@ namespace Westwind.Tools
 
 		public static void GoUrl(string Url, string Verb, string Arguments)
 		{
-			ProcessStartInfo Info = new ProcessStartInfo(Url);
-			Info.UseShellExecute = true;
-			Info.Verb = Verb;
-			if (Arguments != null)
-				Info.Arguments = Arguments;
+			ProcessStartInfo Info;
+
+			// *** Mono's shell execute doesn't reach the desktop: xdg-open is the shell's opener there
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Info = new ProcessStartInfo("xdg-open", "\"" + Url + "\"");
+			else
+			{
+				Info = new ProcessStartInfo(Url);
+				Info.UseShellExecute = true;
+				Info.Verb = Verb;
+				if (Arguments != null)
+					Info.Arguments = Arguments;
+			}
 
 			Process.Start(Info);
 		}
