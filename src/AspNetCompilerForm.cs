@@ -546,7 +546,6 @@ namespace AspNetCompilation
 			// 
 			// btnWebProjectPath
 			// 
-			this.btnWebProjectPath.Enabled = false;
 			this.btnWebProjectPath.Font = new System.Drawing.Font("Tahoma", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btnWebProjectPath.Location = new System.Drawing.Point(570, 78);
 			this.btnWebProjectPath.Name = "btnWebProjectPath";

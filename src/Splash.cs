@@ -13,7 +13,7 @@ namespace AspNetCompilation
 		{
 			InitializeComponent();
 
-			this.lblVersion.Text = "Version " + Application.ProductVersion;
+			this.lblVersion.Text = "Version " + typeof(Splash).Assembly.GetName().Version;
 		}
 
 		#region Windows Form Designer generated code

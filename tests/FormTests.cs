@@ -210,6 +210,8 @@ namespace AspNetCompilation.Tests
 		{
 			using (AspNetCompilerForm Form = Host.Start(null))
 			{
+				Assert.True(Host.Get<Button>(Form, "btnWebProjectPath").Enabled);
+
 				Host.Get<RadioButton>(Form, "radVirtual").Checked = true;
 				Assert.False(Host.Get<Button>(Form, "btnWebProjectPath").Enabled);
 
