@@ -90,6 +90,7 @@ namespace AspNetCompilation.Tests
 
 				Host.Click(Form, "mnuSave");
 				Assert.Equal("Compiler Settings saved...", Host.Get<ToolStripStatusLabel>(Form, "lblStatusMain").Text);
+				Assert.Equal("Store", AspNetCompilerConfigurations.Load().LastConfiguration);
 			}
 
 			AspNetCompilerForm Restarted = new AspNetCompilerForm();
@@ -118,7 +119,7 @@ namespace AspNetCompilation.Tests
 
 				Assert.Equal("Default", Form.Compiler.Name);
 				Assert.Equal(new object[] { "Default" }, Host.Get<ToolStripComboBox>(Form, "tbConfiguration").Items.Cast<object>());
-				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(c => c.Name));
+				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Compiler => Compiler.Name));
 			}
 		}
 
