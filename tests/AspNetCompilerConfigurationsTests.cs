@@ -24,7 +24,7 @@ namespace AspNetCompilation.Tests
 			Assert.Equal(MergeModes.None, Compiler.MergeMode);
 			Assert.Same(Compiler, Configurations.Load("New Compiler Configuration"));
 			Assert.Equal(new[] { "Default", "New Compiler Configuration" },
-						 AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Compiler => Compiler.Name));
+						 AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Stored => Stored.Name));
 		}
 
 		[Fact]

@@ -119,7 +119,7 @@ namespace AspNetCompilation.Tests
 
 				Assert.Equal("Default", Form.Compiler.Name);
 				Assert.Equal(new object[] { "Default" }, Host.Get<ToolStripComboBox>(Form, "tbConfiguration").Items.Cast<object>());
-				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Compiler => Compiler.Name));
+				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Stored => Stored.Name));
 			}
 		}
 
