@@ -1014,7 +1014,7 @@ namespace AspNetCompilation
                 ConfigurationForm Form = new ConfigurationForm(Configurations);
                 Form.ShowDialog(this);
 
-                if (Configurations.FtpClientShell != "")
+                if (Configurations.FtpClientShell != null && Configurations.FtpClientShell != "")
                     tbFtpClient.Enabled = true;
             }
             else if (sender == (object) tbSaveCompilerOutput)
@@ -1109,6 +1109,9 @@ namespace AspNetCompilation
             StatusMessage("Compiling Project...");
             Application.DoEvents();
 
+            // *** No second compile and no other entry until this one is done
+            tbCompile.Enabled = tbConfiguration.Enabled = tbNewConfiguration.Enabled = tbDeleteConfiguration.Enabled = false;
+
             // The compile runs on its own thread so the form stays responsive. PostCompileMessages
             // resets the wait cursor when the compile ends.
             ThreadStart thr = new ThreadStart(this.RunCompiler);
@@ -1130,6 +1133,7 @@ namespace AspNetCompilation
         {
             StatusMessage("Compilation complete",7);
             this.Cursor = Cursors.Default;
+            tbCompile.Enabled = tbConfiguration.Enabled = tbNewConfiguration.Enabled = tbDeleteConfiguration.Enabled = true;
     
             // On failure only the error message is shown, and the browser keeps the please-wait
             // page.
@@ -1272,8 +1276,11 @@ namespace AspNetCompilation
                 return;
             }
 
-            // After a delete the first remaining entry becomes current. When no entries remain,
-            // the last selection keeps the deleted name.
+            // After a delete the first remaining entry becomes current. When no entries remain, a
+            // new default entry takes their place as on a first start, which needs one.
+            if (Configurations.AspNetCompilers.Length == 0)
+                Configurations.AspNetCompilers = new AspNetCompilerConfigurations().AspNetCompilers;
+
             if (Configurations.AspNetCompilers.Length > 0)
             {
                 Configurations.LastConfiguration = this.Configurations.AspNetCompilers[0].Name;
@@ -1385,6 +1392,10 @@ namespace AspNetCompilation
 			catch (Exception ex) 
 			{
 				MessageBox.Show(ex.Message);
+			}
+			finally 
+			{
+				Run.Dispose();
 			}
 
 		}

@@ -120,6 +120,11 @@ namespace AspNetCompilation.Tests
 				Assert.Equal("Default", Form.Compiler.Name);
 				Assert.Equal(new object[] { "Default" }, Host.Get<ToolStripComboBox>(Form, "tbConfiguration").Items.Cast<object>());
 				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Stored => Stored.Name));
+
+				// The last entry gives way to a new default one, as the next start needs an entry.
+				Host.Click(Form, "tbDeleteConfiguration");
+				Assert.Same(Form.Configurations.AspNetCompilers.Single(), Form.Compiler);
+				Assert.Equal(new[] { "Default" }, AspNetCompilerConfigurations.Load().AspNetCompilers.Select(Stored => Stored.Name));
 			}
 		}
 
@@ -277,6 +282,25 @@ namespace AspNetCompilation.Tests
 				Assert.False(Form.Visible);
 			}
 			Assert.Equal("ftp -s host", AspNetCompilerConfigurations.Load().FtpClientShell);
+
+			// Through the main window: FTP Client is enabled once Options is closed with a command.
+			using (AspNetCompilerForm Main = Host.Start(null))
+			{
+				Timer Closer = new Timer { Interval = 100 };
+				Closer.Tick += delegate
+				{
+					foreach (ConfigurationForm Options in Application.OpenForms.OfType<ConfigurationForm>().ToArray())
+					{
+						Closer.Stop();
+						Host.Get<wwTextBox>(Options, "txtFtpClientShell").Text = "ftp -s host";
+						Host.Get<Button>(Options, "btnSave").PerformClick();
+					}
+				};
+				Closer.Start();
+				Host.Click(Main, "tbConfigure");
+
+				Assert.True(Host.Get<ToolStripButton>(Main, "tbFtpClient").Enabled);
+			}
 		}
 	}
 }
