@@ -1281,11 +1281,8 @@ namespace AspNetCompilation
             if (Configurations.AspNetCompilers.Length == 0)
                 Configurations.AspNetCompilers = new AspNetCompilerConfigurations().AspNetCompilers;
 
-            if (Configurations.AspNetCompilers.Length > 0)
-            {
-                Configurations.LastConfiguration = this.Configurations.AspNetCompilers[0].Name;
-                tbConfiguration.Text = Configurations.LastConfiguration;
-            }
+            Configurations.LastConfiguration = this.Configurations.AspNetCompilers[0].Name;
+            tbConfiguration.Text = Configurations.LastConfiguration;
             
             Configurations.Save();
 
