@@ -1003,7 +1003,7 @@ namespace AspNetCompilation
                 this.SaveConfiguration(null);
             else if (sender == tbNewConfiguration)
                 this.NewConfiguration();
-            else if (sender == (object) tbCompile)
+            else if (sender == tbCompile)
                 CompileProjectAsync();
             else if (sender == tbDeleteConfiguration)
                 this.DeleteConfiguration(null);
@@ -1017,7 +1017,7 @@ namespace AspNetCompilation
                 if (Configurations.FtpClientShell != null && Configurations.FtpClientShell != "")
                     tbFtpClient.Enabled = true;
             }
-            else if (sender == (object) tbSaveCompilerOutput)
+            else if (sender == tbSaveCompilerOutput)
             {
                 // An empty LastCompilerResult means this entry has not been compiled in this
                 // session.
@@ -1041,7 +1041,7 @@ namespace AspNetCompilation
 
                 StatusMessage("Compiler results written to " + SaveFile.FileName, 8 );
             }
-            else if (sender == (object) tbBatchFile)
+            else if (sender == tbBatchFile)
             {
                 SaveFileDialog SaveFile = new SaveFileDialog();
                 SaveFile.Filter = "Batch files (*.bat)|*.bat|All files (*.*)|*.*";
@@ -1062,20 +1062,20 @@ namespace AspNetCompilation
                 File.WriteAllText(SaveFile.FileName, CommandLine);
                 Westwind.Tools.wwUtils.GoUrl(SaveFile.FileName,"EDIT",null);
             }
-            else if (sender == (object) tbOutputDir)
+            else if (sender == tbOutputDir)
             {
                 if (Directory.Exists(this.txtOutputDirectory.Text))
                     Westwind.Tools.wwUtils.GoUrl(this.txtOutputDirectory.Text);
                 else
                     StatusMessage("Output directory is empty or doesn't exist.");
             }
-            else if (sender == (object) tbGoWestwind)
+            else if (sender == tbGoWestwind)
                 Westwind.Tools.wwUtils.GoUrl("http://www.vendor.example");
-            else if (sender == (object) tbGoProductPage)
+            else if (sender == tbGoProductPage)
                 Westwind.Tools.wwUtils.GoUrl("http://www.vendor.example/tools/AspNetCompiler.asp");
-            else if (sender == (object) tbGoSupport)
+            else if (sender == tbGoSupport)
                 Westwind.Tools.wwUtils.GoUrl("http://www.vendor.example/forums/default.asp?forum=Sample Vendor Web Tools For .NET");
-            else if (sender == (object) tbAbout)
+            else if (sender == tbAbout)
             {
                 Splash Splash = new Splash(false);
                 Splash.Show();
