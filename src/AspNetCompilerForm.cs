@@ -1114,8 +1114,7 @@ namespace AspNetCompilation
 
             // The compile runs on its own thread so the form stays responsive. PostCompileMessages
             // resets the wait cursor when the compile ends.
-            ThreadStart thr = new ThreadStart(this.RunCompiler);
-            Thread Runner = new Thread(thr);
+            Thread Runner = new Thread(new ThreadStart(this.RunCompiler));
             Runner.Start();
         }
 
